@@ -14,7 +14,7 @@ namespace ICD10_Services {
             using (ZipFile zf = new ZipFile(fs)) {
                 ZipEntry ZipEntry = zf.GetEntry(relativeFilePath);
                 if (ZipEntry == null) {
-                    throw new ArgumentException(relativeFilePath, "not found in Zip");
+                    throw new ArgumentException("not found in Zip", relativeFilePath);
                 }
                 // The entry stream is disposed before the archive and file that back it.
                 using (Stream zipStream = zf.GetInputStream(ZipEntry))

@@ -1,4 +1,3 @@
-using Microsoft.SharePoint.Administration;
 using System;
 namespace ICD10_Services {
     public class ICD10ServiceMain {

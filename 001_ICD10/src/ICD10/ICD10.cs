@@ -9,7 +9,6 @@ using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebControls;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Microsoft.SharePoint.Navigation;
 using Microsoft.SharePoint.WebPartPages;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint.Taxonomy;

@@ -59,7 +59,7 @@ namespace ICD10.ICD10
             {
                 try
                 {
-                    string ns = testquery.Substring(testquery.IndexOf("/"), testquery.IndexOf(".html") - testquery.IndexOf("/"));
+                    string ns = testquery.Substring(testquery.LastIndexOf("/") + 1, testquery.IndexOf(".html") - testquery.LastIndexOf("/") - 1);
                     Guid dummy = Guid.Empty;
                     readContent(dummy.ToString(), testquery, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
                 }
@@ -79,7 +79,7 @@ namespace ICD10.ICD10
                     }
                     else
                     {
-                        string ns = SelectedPage.Value.Substring(SelectedPage.Value.IndexOf("/"), SelectedPage.Value.IndexOf(".html") - SelectedPage.Value.IndexOf("/"));
+                        string ns = SelectedPage.Value.Substring(SelectedPage.Value.LastIndexOf("/") + 1, SelectedPage.Value.IndexOf(".html") - SelectedPage.Value.LastIndexOf("/") - 1);
                         Guid dummy = Guid.Empty;
                         readContent(dummy.ToString(), SelectedPage.Value, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
                     }
