@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using SPWebPart = Microsoft.SharePoint.WebPartPages.WebPart;
 
 namespace System.Web.UI.WebControls.WebParts
 {
@@ -40,11 +41,11 @@ namespace System.Web.UI.WebControls.WebParts
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public WebPartConnectionCollection Connections { get { return connections; } }
 
-        public List<WebPart> WebParts
+        public List<SPWebPart> WebParts
         {
             get
             {
-                List<WebPart> parts = new List<WebPart>();
+                List<SPWebPart> parts = new List<SPWebPart>();
                 Collect(Page, parts);
                 return parts;
             }
@@ -66,26 +67,26 @@ namespace System.Web.UI.WebControls.WebParts
         // method hands its result to the consumer's [ConnectionConsumer] method, in the order declared.
         void HandOnConnections(object sender, EventArgs e)
         {
-            List<WebPart> parts = WebParts;
+            List<SPWebPart> parts = WebParts;
             foreach (WebPartConnection connection in connections)
             {
-                WebPart provider = parts.Single(x => x.ID == connection.ProviderID);
-                WebPart consumer = parts.Single(x => x.ID == connection.ConsumerID);
+                SPWebPart provider = parts.Single(x => x.ID == connection.ProviderID);
+                SPWebPart consumer = parts.Single(x => x.ID == connection.ConsumerID);
                 object data = Marked(provider, typeof(ConnectionProviderAttribute)).Invoke(provider, null);
                 Marked(consumer, typeof(ConnectionConsumerAttribute)).Invoke(consumer, new object[] { data });
             }
         }
 
-        static MethodInfo Marked(WebPart part, Type attribute)
+        static MethodInfo Marked(SPWebPart part, Type attribute)
         {
             return part.GetType().GetMethods().Single(x => x.IsDefined(attribute, true));
         }
 
-        static void Collect(Control parent, List<WebPart> parts)
+        static void Collect(Control parent, List<SPWebPart> parts)
         {
             foreach (Control control in parent.Controls)
             {
-                if (control is WebPart) parts.Add((WebPart)control);
+                if (control is SPWebPart) parts.Add((SPWebPart)control);
                 else Collect(control, parts);
             }
         }
@@ -96,7 +97,8 @@ namespace Microsoft.SharePoint.WebPartPages
 {
     public class SPWebPartManager : System.Web.UI.WebControls.WebParts.WebPartManager { }
 
-    public class WebPart : System.Web.UI.WebControls.WebParts.WebPart
+    // Mono's own WebPart keeps its children apart from the page and leaves members unimplemented: not its base.
+    public class WebPart : Control, INamingContainer
     {
         public virtual ToolPart[] GetToolParts() { return new ToolPart[0]; }
 
@@ -106,9 +108,6 @@ namespace Microsoft.SharePoint.WebPartPages
             base.OnInit(e);
             EnsureChildControls();
         }
-
-        // Mono's WebPart leaves members that its own rendering uses unimplemented: the part draws its children only.
-        protected override void Render(HtmlTextWriter writer) { RenderChildren(writer); }
     }
 
     public class ToolPart : Control
