@@ -1,5 +1,5 @@
 // Stand-in for SharePoint 2010 (Microsoft.SharePoint), which can't be had here: only the members that the
-// project calls. The example host (stubs/start.sh) plays the rest of SharePoint's part.
+// project calls. The example host (stubs/host.sh) plays the rest of SharePoint's part.
 using System;
 using System.IO;
 using System.Web;

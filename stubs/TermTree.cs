@@ -3,6 +3,7 @@
 // .GUID and .Termstore (null values while none is chosen), and shows what it receives as a consumer.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Web;
@@ -43,7 +44,7 @@ namespace Stubs
 
         public void SetConsumerSchema(PropertyDescriptorCollection schema) { }
 
-        static System.Collections.Generic.List<TermStore> Stores { get { return new TaxonomySession(SPContext.Current.Site).TermStores; } }
+        static List<TermStore> Stores { get { return new TaxonomySession(SPContext.Current.Site).TermStores; } }
 
         protected override void Render(HtmlTextWriter writer)
         {
