@@ -39,7 +39,7 @@ start() {
     echo $! > "$OUT/mono.pid"
     nginx -c "$OUT/nginx.conf"
     curl -sf --retry 30 --retry-delay 1 --retry-all-errors -o /dev/null "http://127.0.0.1:$PORT/Part.aspx"
-    echo "Serving http://127.0.0.1:$PORT/Default.aspx (also Part.aspx, ToolPane.aspx, _layouts/InstallICD10Termset.aspx); stop: bash stubs/host.sh stop"
+    echo "Serving http://127.0.0.1:$PORT/Default.aspx (also Part.aspx, Pair.aspx, ToolPane.aspx, _layouts/InstallICD10Termset.aspx); stop: bash stubs/host.sh stop"
 }
 
 "$@"

@@ -28,10 +28,11 @@ test('J2: a page by link, with the Up button to its parent; an unknown file show
     assert.match(await get('/Part.aspx?file=ICD-10/X/X99.html'), /Could not read 'ICD-10\/X\/X99.html'. Exception occured: not found in Zip\s*Parameter name: ICD-10\/X\/X99.html/);
 });
 
-test('J4: a term chosen in the tree opens its page; one without a page can not be opened', async () => {
+test('J4: a term chosen in the tree opens its page; one without a page can not be opened; an ICD10 provider breaks nothing', async () => {
     const page = await get('/Default.aspx?term=5e0a6c1e-3c1d-4a8e-9d2b-000000000104');
     assert.match(page, /<h1>A01 Typhus abdominalis und Paratyphus<\/h1>/);
     assert.match(await get('/Default.aspx?term=5e0a6c1e-3c1d-4a8e-9d2b-000000000201'), /Can not open: http:\/\/ontology.example\/ontologies\/ICD-10_2012-09-21#U07/);
+    assert.match(await get('/Pair.aspx?file=ICD-10/A/A00.html'), /<h1>A00 Cholera<\/h1>.*<h1>A00 Cholera<\/h1>/s);
 });
 
 test('J5: the tree is handed the URI of the page shown', async () => {

@@ -81,7 +81,7 @@ namespace ICD10.ICD10
                 string varTermstoreName = TreeViewVariable + ".Termstore";
                 if (control != null)
                 {
-                    if (UserData[varName][0] != null && UserData[varTermstoreName][0] != null)
+                    if (UserData.ContainsKey(varName) && UserData.ContainsKey(varTermstoreName) && UserData[varName][0] != null && UserData[varTermstoreName][0] != null)
                     {
                         Uri myUri = new Uri(UserData[varName][0]);
                         string ns = myUri.Fragment;
