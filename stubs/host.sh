@@ -16,10 +16,10 @@ install() {
 deploy() {
     local t=$OUT/TEMPLATE
     rm -rf "$OUT" && mkdir -p $t/CONTROLTEMPLATES/ICD10/ICD10 $t/FEATURES/ICD10_ICD10/ICD10Content
-    dotnet build 001_ICD10 -o "$OUT/bin"
-    cp -r 001_ICD10/src/Layouts $t/LAYOUTS && find $t -name '*.cs' -delete
-    cp 001_ICD10/src/ICD10/*.ascx $t/CONTROLTEMPLATES/ICD10/ICD10/
-    cp 001_ICD10/src/ICD10Content/ICD_10.ZIP $t/FEATURES/ICD10_ICD10/ICD10Content/
+    dotnet build ICD10 -o "$OUT/bin"
+    cp -r ICD10/Layouts $t/LAYOUTS && find $t -name '*.cs' -delete
+    cp ICD10/ICD10/*.ascx $t/CONTROLTEMPLATES/ICD10/ICD10/
+    cp ICD10/ICD10Content/ICD_10.ZIP $t/FEATURES/ICD10_ICD10/ICD10Content/
     cp node_modules/jquery/jquery.min.js $t/LAYOUTS/ICD10/Scripts/jquery-1.7.2.min.js
     cp node_modules/jquery-json/dist/jquery.json.min.js $t/LAYOUTS/ICD10/Scripts/jquery.json-2.4.min.js
     cp node_modules/jquery.cookie/jquery.cookie.js $t/LAYOUTS/ICD10/Scripts/
