@@ -12,15 +12,14 @@ namespace ICD10_Services {
         public static string readFromICD10Content(string icd10filepath, string relativeFilePath) {
             using (FileStream fs = new FileStream(icd10filepath, FileMode.Open, FileAccess.Read))
             using (ZipFile zf = new ZipFile(fs)) {
-                ZipEntry ZipEntry = zf.GetEntry(relativeFilePath);
-                if (ZipEntry == null) {
+                ZipEntry zipEntry = zf.GetEntry(relativeFilePath);
+                if (zipEntry == null) {
                     throw new ArgumentException("not found in Zip", relativeFilePath);
                 }
                 // The entry stream is disposed before the archive and file that back it.
-                using (Stream zipStream = zf.GetInputStream(ZipEntry))
+                using (Stream zipStream = zf.GetInputStream(zipEntry))
                 using (StreamReader sr = new StreamReader(zipStream, Encoding.UTF8)) {
-                    String result = sr.ReadToEnd();
-                    return result;
+                    return sr.ReadToEnd();
                 }
             }
         }
