@@ -51,21 +51,20 @@ namespace ICD10.ICD10
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string testquery = Request.QueryString["file"];
+            string file = Request.QueryString["file"];
 
             Error.Text = "";
 
-            if (testquery != null && testquery != "")
+            if (file != null && file != "")
             {
                 try
                 {
-                    string ns = testquery.Substring(testquery.LastIndexOf("/") + 1, testquery.IndexOf(".html") - testquery.LastIndexOf("/") - 1);
-                    Guid dummy = Guid.Empty;
-                    readContent(dummy.ToString(), testquery, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
+                    string ns = file.Substring(file.LastIndexOf("/") + 1, file.IndexOf(".html") - file.LastIndexOf("/") - 1);
+                    readContent(Guid.Empty.ToString(), file, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
                 }
                 catch (Exception ex)
                 {
-                    Error.Text = string.Format("Could not read '{0}'. Exception occured: {1}", SPEncode.HtmlEncode(testquery), SPEncode.HtmlEncode(ex.Message));
+                    Error.Text = string.Format("Could not read '{0}'. Exception occured: {1}", SPEncode.HtmlEncode(file), SPEncode.HtmlEncode(ex.Message));
                 }
             }
             else
@@ -74,14 +73,12 @@ namespace ICD10.ICD10
                 {
                     if (SelectedPage.Value == "")
                     {
-                        Guid dummy = Guid.Empty;
-                        readContent(dummy.ToString(), START_PAGE, "");
+                        readContent(Guid.Empty.ToString(), START_PAGE, "");
                     }
                     else
                     {
                         string ns = SelectedPage.Value.Substring(SelectedPage.Value.LastIndexOf("/") + 1, SelectedPage.Value.IndexOf(".html") - SelectedPage.Value.LastIndexOf("/") - 1);
-                        Guid dummy = Guid.Empty;
-                        readContent(dummy.ToString(), SelectedPage.Value, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
+                        readContent(Guid.Empty.ToString(), SelectedPage.Value, "http://ontology.example/ontologies/ICD-10_2012-09-21#" + ns);
                     }
                 }
                 catch (Exception ex)
@@ -97,7 +94,7 @@ namespace ICD10.ICD10
             bool hasConnected = false;
             foreach (WebPartConnection wpc in connections)
             {
-                hasConnected = hasConnected || spWebPartManager.WebParts.Cast<Microsoft.SharePoint.WebPartPages.WebPart>().Any(x => x.ID == wpc.ProviderID && x as ICD10 != null);
+                hasConnected = hasConnected || spWebPartManager.WebParts.Cast<Microsoft.SharePoint.WebPartPages.WebPart>().Any(x => x.ID == wpc.ProviderID && x is ICD10);
             }
             IsConnected.Value = hasConnected.ToString();
         }
