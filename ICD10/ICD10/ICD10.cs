@@ -67,7 +67,7 @@ namespace ICD10.ICD10
         [System.Web.UI.WebControls.WebParts.ConnectionProvider("ICD10 connector", "grasp_icd10_webpart provider")]
         public IWebPartParameters SetConnectionInterface()
         {
-            return (IWebPartParameters)this;
+            return this;
         }
 
         [System.Web.UI.WebControls.WebParts.ConnectionConsumer("ICD10 connector", "grasp_icd10_webpart_consumer")]
@@ -103,9 +103,9 @@ namespace ICD10.ICD10
                 PropertyDescriptor propLabel = properties.Find("TermNode.Label", false);
                 PropertyDescriptor propGUID = properties.Find("TermNode.GUID", false);
                 PropertyDescriptor propTermstore = properties.Find("TermNode.Termstore", false);
-                PropertyDescriptorCollection metadchemaList = new PropertyDescriptorCollection(
+                PropertyDescriptorCollection consumerSchema = new PropertyDescriptorCollection(
                     new PropertyDescriptor[] { propURI, propLabel, propGUID, propTermstore});
-                provider.SetConsumerSchema(metadchemaList);
+                provider.SetConsumerSchema(consumerSchema);
             }
         }
 
