@@ -8,7 +8,7 @@ namespace ICD10.ICD10
 {
     public class ICD10ToolPart : ToolPart
     {
-        private string mTreeviewVariable;
+        private string mVariableFieldName;
 
         public ICD10ToolPart()
         {
@@ -18,13 +18,13 @@ namespace ICD10.ICD10
 
         void ICD10ToolPart_Init(object sender, EventArgs e)
         {
-            mTreeviewVariable = this.UniqueID + "variable";
+            mVariableFieldName = this.UniqueID + "variable";
         }
 
         public override void ApplyChanges()
         {
             ICD10 part = (ICD10)base.ParentToolPane.SelectedWebPart;
-            part.TreeViewVariable = Page.Request.Form[mTreeviewVariable];
+            part.TreeViewVariable = Page.Request.Form[mVariableFieldName];
         }
 
         public override void SyncChanges()
@@ -37,7 +37,7 @@ namespace ICD10.ICD10
         {
             ICD10 part = (ICD10)base.ParentToolPane.SelectedWebPart;
             output.Write("<div style=\"margin-top: 10px;\">");
-            output.Write("Variable name" + "<input type='text' name=\"" + mTreeviewVariable + "\" id='grasp_treeviewdetails_webpart_filter_variable_name' value=\"" + SPEncode.HtmlEncode(part.TreeViewVariable) + "\" style=\"width: 100%\"/>");            output.Write("</div>");
+            output.Write("Variable name" + "<input type='text' name=\"" + mVariableFieldName + "\" id='grasp_treeviewdetails_webpart_filter_variable_name' value=\"" + SPEncode.HtmlEncode(part.TreeViewVariable) + "\" style=\"width: 100%\"/>");            output.Write("</div>");
         }
     }
 }
