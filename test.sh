@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests: the library's, then the jobs against the started example host.
+# Builds everything and runs all tests: the library's, then the web part and its pages against the started example host.
 set -eu
 cd "$(dirname "$0")"
 bash stubs/host.sh install chromium

@@ -1,4 +1,4 @@
-// J3 in headless Chromium against the started example host: links, Up, Back, Forward and Home, by the page method
+// Moving around in headless Chromium against the started example host: links, Up, Back, Forward and Home, by the page method
 // where the part provides to nobody, and by loading the page again where it provides.
 const test = require('node:test');
 const assert = require('node:assert');
@@ -28,14 +28,14 @@ async function walk(path, check) {
     }
 }
 
-test('J3: moving around without a reload where the part provides to nobody; a postback keeps the page', () =>
+test('moving around without a reload where the part provides to nobody; a postback keeps the page', () =>
     walk('/Part.aspx', async (page) => {
         assert.equal(page.url(), BASE + '/Part.aspx');
         await Promise.all([page.waitForEvent('load'), page.evaluate(() => document.forms[0].submit())]);
         assert.match(await page.textContent('.htmlcontent h1'), /^Kapitel I/);
     }));
 
-test('J3: moving around by reloading where the part provides, so that the consumer follows', () =>
+test('moving around by reloading where the part provides, so that the consumer follows', () =>
     walk('/Default.aspx', async (page) => {
         assert.equal(page.url(), BASE + '/Default.aspx?file=ICD-10%2FA%2FA00-B99.html');
         assert.equal(await page.textContent('.received dd'), 'http://ontology.example/ontologies/ICD-10_2012-09-21#A00-B99');

@@ -1,4 +1,4 @@
-// The jobs over HTTP against the started example host (stubs/host.sh start).
+// The web part, its pages and the page method over HTTP against the started example host (stubs/host.sh start).
 const test = require('node:test');
 const assert = require('node:assert');
 
@@ -14,32 +14,32 @@ async function postBack(path, page, fields) {
     return (await fetch(BASE + path, { method: 'POST', body: form })).text();
 }
 
-test('J1: the start page with its navigation bar', async () => {
+test('the start page with its navigation bar', async () => {
     const page = await get('/Part.aspx');
     assert.match(page, /<div class="icd10_navigationBar"><a title="Home"><div class="icd10_home_button"><\/div><\/a><a title="Zurück">.*<\/div><h1>ICD-10-GM<\/h1>/);
     assert.match(page, /<script src="\/~\/_layouts\/ICD10\/Scripts\/ICD10.js"/);
     assert.match(page, /<link href="http:\/\/127.0.0.1:\d+\/_layouts\/ICD10\/Css\/icd10.css" rel="stylesheet" \/>/);
 });
 
-test('J2: a page by link, with the Up button to its parent; an unknown file shows the error', async () => {
+test('a page by link, with the Up button to its parent; an unknown file shows the error', async () => {
     const page = await get('/Part.aspx?file=ICD-10/A/A00.html');
     assert.match(page, /<div class="icd10_up_button" href="A\/A00-A09.html"><\/div><\/a><\/div><h1>A00 Cholera<\/h1>/);
     assert.match(page, /value="ICD-10\/A\/A00.html"/);
     assert.match(await get('/Part.aspx?file=ICD-10/X/X99.html'), /Could not read 'ICD-10\/X\/X99.html'. Exception occured: not found in Zip\s*Parameter name: ICD-10\/X\/X99.html/);
 });
 
-test('J4: a term chosen in the tree opens its page; one without a page can not be opened; an ICD10 provider breaks nothing', async () => {
+test('a term chosen in the tree opens its page; one without a page can not be opened; an ICD10 provider breaks nothing', async () => {
     const page = await get('/Default.aspx?term=5e0a6c1e-3c1d-4a8e-9d2b-000000000104');
     assert.match(page, /<h1>A01 Typhus abdominalis und Paratyphus<\/h1>/);
     assert.match(await get('/Default.aspx?term=5e0a6c1e-3c1d-4a8e-9d2b-000000000201'), /Can not open: http:\/\/ontology.example\/ontologies\/ICD-10_2012-09-21#U07/);
     assert.match(await get('/Pair.aspx?file=ICD-10/A/A00.html'), /<h1>A00 Cholera<\/h1>.*<h1>A00 Cholera<\/h1>/s);
 });
 
-test('J5: the tree is handed the URI of the page shown', async () => {
+test('the tree is handed the URI of the page shown', async () => {
     assert.match(await get('/Default.aspx?file=ICD-10/A/A00-A09.html'), new RegExp(`<dt>TermNode.URI</dt><dd>${NS}A00-A09</dd>`));
 });
 
-test('J6: Apply in the tool pane puts the variable name on the part, and the provided key follows it', async () => {
+test('Apply in the tool pane puts the variable name on the part, and the provided key follows it', async () => {
     const page = await get('/ToolPane.aspx');
     const input = page.match(/name="([^"]+)" id='grasp_treeviewdetails_webpart_filter_variable_name' value="TermNode"/)[1];
     const applied = await postBack('/ToolPane.aspx', page, { [input]: 'Diagnose', Apply: 'Apply' });
@@ -47,7 +47,7 @@ test('J6: Apply in the tool pane puts the variable name on the part, and the pro
     assert.match(applied, /<dt>Diagnose.URI<\/dt>/);
 });
 
-test('J7: the page method answers a page with its bar as {"d": …}, and an error for an unknown file', async () => {
+test('the page method answers a page with its bar as {"d": …}, and an error for an unknown file', async () => {
     const call = (file, uri) => fetch(BASE + '/_layouts/ICD10/ICD10_Ajax.aspx/getICD10Content', {
         method: 'POST', headers: { 'Content-Type': 'application/json; charset=utf-8' },
         body: JSON.stringify({ termstoreId: '00000000-0000-0000-0000-000000000000', file, uri }),
@@ -59,7 +59,7 @@ test('J7: the page method answers a page with its bar as {"d": …}, and an erro
     assert.match((await error.json()).Message, /not found in Zip/);
 });
 
-test('J8: the term stores are listed, and the chosen one is named after the postback', async () => {
+test('the term stores are listed, and the chosen one is named after the postback', async () => {
     const page = await get('/_layouts/InstallICD10Termset.aspx');
     assert.match(page, /<option selected="selected" value="ICD-10 GM">ICD-10 GM<\/option>\s*<option value="Zusatzkennzeichen">/);
     const chosen = await postBack('/_layouts/InstallICD10Termset.aspx', page, { __EVENTTARGET: 'Termstores', Termstores: 'Zusatzkennzeichen' });
